@@ -59,11 +59,12 @@ sealed class Partita : IDisposable
     public Oggetto shut { get { return Campo<Oggetto>("shut"); } }
     public Nemico pacman { get { return Campo<Nemico>("pacman"); } }
 
-    public Color Pixel(int x, int y)
+    // i pixel dell'ultimo frame disegnato
+    public Color[] Pixel(Rectangle zona)
     {
-        Color[] dati = new Color[1];
-        game.GraphicsDevice.GetBackBufferData(new Rectangle(x, y, 1, 1), dati, 0, 1);
-        return dati[0];
+        Color[] dati = new Color[zona.Width * zona.Height];
+        game.GraphicsDevice.GetBackBufferData(zona, dati, 0, dati.Length);
+        return dati;
     }
 
     public void Dispose()
