@@ -59,6 +59,19 @@ public class GiocoTest
         Assert.Equal(1, p.game.scelta_ist);
     }
 
+    // dove chi cambia tratto del percorso, frame dopo frame finché è vivo
+    static List<Point> Svolte(Partita p, Nemico chi)
+    {
+        List<Point> svolte = new List<Point>();
+        for (int tratto = chi.pos, i = 0; chi.vivo && i < 2000; i++)
+        {
+            p.Frame();
+            if (chi.pos != tratto) svolte.Add(chi.rectangle.Location);
+            tratto = chi.pos;
+        }
+        return svolte;
+    }
+
     [Fact]
     public void Gioco_il_tempo_scorre_la_torretta_mira_e_i_nemici_fanno_il_percorso()
     {
@@ -70,14 +83,7 @@ public class GiocoTest
         Assert.True(p.game.secondi > 0);
         Assert.Equal((float)Math.Atan2(400 - 30, 200 - 683), p.Campo<Oggetto>("torretta").rotation, 4);
         Nemico nemico = p.nemici[0];
-        List<Point> svolte = new List<Point>();
-        for (int tratto = 0, i = 0; nemico.vivo && i < 2000; i++)
-        {
-            p.Frame();
-            if (nemico.pos != tratto) svolte.Add(nemico.rectangle.Location);
-            tratto = nemico.pos;
-        }
-        Assert.Equal(new[] { new Point(350, 518), new Point(850, 518), new Point(850, 198), new Point(298, 198), new Point(298, -64) }, svolte);
+        Assert.Equal(new[] { new Point(350, 518), new Point(850, 518), new Point(850, 198), new Point(298, 198), new Point(298, -64) }, Svolte(p, nemico));
         Assert.False(nemico.vivo);
         Assert.Equal(99, p.game.vite);
     }
@@ -158,14 +164,7 @@ public class GiocoTest
         Assert.Equal(0, p.game.score);
         Assert.False(nemico.vivo);
         Assert.Equal(0, p.game.morti);
-        List<Point> svolte = new List<Point>();
-        for (int tratto = 0, i = 0; p.pacman.vivo && i < 2000; i++)
-        {
-            p.Frame();
-            if (p.pacman.pos != tratto) svolte.Add(p.pacman.rectangle.Location);
-            tratto = p.pacman.pos;
-        }
-        Assert.Equal(new[] { new Point(300, 182), new Point(826, 182), new Point(826, 522), new Point(334, 522), new Point(300, -74) }, svolte);
+        Assert.Equal(new[] { new Point(300, 182), new Point(826, 182), new Point(826, 522), new Point(334, 522), new Point(300, -74) }, Svolte(p, p.pacman));
         Assert.Equal(5, p.pacman.vita);
     }
 
