@@ -30,9 +30,9 @@ namespace ixvator
 
         public void Draw(SpriteBatch spriteBatch)
         {
-            // Draws at full texture size, so the rectangle never scales; the Red tint multiplies
-            // each pixel's colour, keeping only its red channel.
-            spriteBatch.Draw(this.texture, new Rectangle(x, y, this.texture.Width, this.texture.Height), Microsoft.Xna.Framework.Color.Red);
+            // Draws at full texture size, so the rectangle never scales; the White tint keeps
+            // each pixel's own colour.
+            spriteBatch.Draw(this.texture, new Rectangle(x, y, this.texture.Width, this.texture.Height), Microsoft.Xna.Framework.Color.White);
         }
 
     }

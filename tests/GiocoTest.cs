@@ -285,6 +285,22 @@ public class GiocoTest
     }
 
     [Fact]
+    public void Immagine_si_disegna_coi_suoi_colori()
+    {
+        using Partita p = new Partita();
+        p.Frame();
+        Texture2D texture = p.shut.texture;
+        Color[] colori = new Color[texture.Width * texture.Height];
+        texture.GetData(colori);
+
+        SpriteBatch spriteBatch = new SpriteBatch(p.game.GraphicsDevice);
+        spriteBatch.Begin();
+        new Immagine(texture, 10, 20).Draw(spriteBatch);
+        spriteBatch.End();
+        Assert.Equal(colori, p.Pixel(new Rectangle(10, 20, texture.Width, texture.Height)));
+    }
+
+    [Fact]
     public void Esc_chiude_il_gioco()
     {
         using Partita p = new Partita();
