@@ -598,8 +598,8 @@ namespace ixvator
                     }
 
                     // setto una volta l'oggetto shut
-                    if ((mouse1.LeftButton == ButtonState.Pressed && mouse2.LeftButton != ButtonState.Pressed && !shut.alive)||
-                         tastiera1.IsKeyDown(Keys.Space)&& tastiera2.IsKeyUp(Keys.Space))
+                    if (((mouse1.LeftButton == ButtonState.Pressed && mouse2.LeftButton != ButtonState.Pressed)||
+                         tastiera1.IsKeyDown(Keys.Space)&& tastiera2.IsKeyUp(Keys.Space)) && !shut.alive)
                     {
                         shut.alive = true;
                         setShut();
