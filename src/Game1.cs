@@ -218,11 +218,11 @@ namespace ixvator
 
             // inzializzo le variabili delle esplosioni
 
-            for (int i = 0; i < 44; i++)
+            for (int i = 0; i < exp.Length; i++)
             {
                 exp[i] = new Oggetto();
-                // Frame assets are expected as "explosion\screen1" to "screen44". The count must
-                // match the 44 used in esplosione and Draw.
+                // Frame assets are expected as "explosion\screen1" to "screen44", one for each
+                // element of exp.
                 string s = "explosion\\screen" + (i + 1);
                 exp[i].texture = Content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(s);
             }
@@ -494,7 +494,7 @@ namespace ixvator
         {
             // All 44 frames are placed on the same 100x100 square at the enemy's corner. Only one
             // explosion position is kept at a time.
-            for (int i = 0; i < 44; i++)
+            for (int i = 0; i < exp.Length; i++)
             {
                 exp[i].rectangle = new Microsoft.Xna.Framework.Rectangle(nemici[pos].rectangle.X, nemici[pos].rectangle.Y, 100, 100);
 
@@ -821,7 +821,7 @@ namespace ixvator
                     {
                         // The 44 frames are drawn stacked in a single frame. Each one is drawn
                         // over the one before, so only the top frame shows.
-                        for (b = 0; b < 44; b++)
+                        for (b = 0; b < exp.Length; b++)
                         {
                             exp[b].SimpleDraw(spriteBatch);
                         }
