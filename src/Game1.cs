@@ -449,7 +449,7 @@ namespace ixvator
         {
             // Only enemies inside Y 0..768, the window height, are hit. Enemies still queued below
             // or gone above the screen are left as they are.
-            if(nemici[k].vivo && nemici[k].rectangle.Y >= 0 && nemici[k].rectangle.Y <= 768)
+            if(nemici[k].vivo && nemici[k].rectangle.Y >= 0 && nemici[k].rectangle.Y <= GraphicsDevice.Viewport.Height)
             {
                 nemici[k].vivo = false;
                 // conta is shared: bomba adds to it here, and conta_morti sets it back to 0. The
